@@ -25,8 +25,8 @@ namespace ThermoMaster
                         break;
                     }
 
-                case OEMRank.OEM_HIGH:
-                case OEMRank.OEM_LOW:
+                case OEMRank.OEM_H:
+                case OEMRank.OEM_What_L:
                 default:
                     {
                         buttonMore.Show();
@@ -54,7 +54,7 @@ namespace ThermoMaster
             labelCompile.Text = Global.gLocalRes.GetString("compileTime");
             labelCopyright.Text = Global.gLocalRes.GetString("copyright");
             labelHomePage.Text = Global.gLocalRes.GetString("companyNet");
-            buttonMore.Text = Global.gLocalRes.GetString("more");
+            buttonMore.Text = Global.gLocalRes.GetString("moreInfo");
             this.Text = Global.gLocalRes.GetString("about");
         }
 

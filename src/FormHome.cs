@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using ThermoMaster.Config;
-using ThermoMaster.Database.DbType;
+using static ThermoMaster.Database.DbType;
 using ThermoMaster.Entity;
 
 namespace ThermoMaster
@@ -486,7 +486,7 @@ namespace ThermoMaster
                     }
                     else if (node.Level == 2)
                     {
-                        Global.gRecordDb.deleteRoiRelatedExceptRoi((int)node.Tag);
+                        Global.gRecordDb.deleteRoiRelatedExceptRoi((int)node.Parent.Tag, (string)node.Tag);
                         Global.gRecordDb.deleteRoiWhenRefCountIsZeroAndStatusIsNonNomal();
                     }
                 }

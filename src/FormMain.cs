@@ -4,7 +4,7 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using ThermoMaster.Database.DbType;
+using static ThermoMaster.Database.DbType;
 using ThermoMaster.Common;
 
 namespace ThermoMaster

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using ThermoMaster.Database.DbType;
+using static ThermoMaster.Database.DbType;
 using ThermoMaster.Common;
 using System.Resources;
 

@@ -6,7 +6,7 @@ namespace ThermoMaster
     using System.Data;
     using System.Drawing;
     using System.Windows.Forms;
-    using ThermoMaster.Database.DbType;
+    using static ThermoMaster.Database.DbType;
 
     /// <summary>
     /// Edits one report section, backed by a Report built from the first record id only; the
@@ -126,7 +126,7 @@ namespace ThermoMaster
             this.labelDistance.Text = Global.gLocalRes.GetString("reportDistance");
             this.labelEnvTemp.Text = Global.gLocalRes.GetString("reportEnvTemp");
             this.labelRH.Text = Global.gLocalRes.GetString("reportHumidity");
-            this.labelDate.Text = Global.gLocalRes.GetString("reportCaptureTime ");
+            this.labelDate.Text = Global.gLocalRes.GetString("reportCaptureTime");
             this.labelAnalysis.Text = Global.gLocalRes.GetString("reportAnalysis");
             this.labelResult.Text = Global.gLocalRes.GetString("reportResult");
             this.labelOperator.Text = Global.gLocalRes.GetString("reporter");

@@ -2,7 +2,7 @@ using System;
 using System.Resources;
 using ThermoMaster.Database;
 using ThermoMaster.Config;
-using ThermoMaster.Database.DbType;
+using static ThermoMaster.Database.DbType;
 
 namespace ThermoMaster
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using ThermoMaster.Database.DbType;
+using static ThermoMaster.Database.DbType;
 using System.Data;
 using ThermoMaster.Config;
 

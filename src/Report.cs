@@ -1,6 +1,6 @@
 using System;
 using System.Text;
-using ThermoMaster.Database.DbType;
+using static ThermoMaster.Database.DbType;
 using ThermoMaster.Database.Operator;
 using Microsoft.Office.Interop.Word;
 using System.IO;
@@ -191,9 +191,7 @@ namespace ThermoMaster
                 preName = "0";
             }
 
-            // The "hh" format is the 12-hour clock, so 09:00 and 21:00 captures on the same day
-            // give the same file name.
-            string reportFile = Util.combinePath(Util.convert2AbsPath(true, Global.gStorageReportDir, devName, preName), mRecord.CaptureTime.ToString("yyyyMMddhhmmss"));
+            string reportFile = Util.combinePath(Util.convert2AbsPath(true, Global.gStorageReportDir, devName, preName), mRecord.CaptureTime.ToString("yyyyMMddHHmmss"));
             reportFile = reportFile.Replace('/', '\\');
 
             return reportFile;

@@ -1,0 +1,7 @@
+namespace ThermoMaster.Database.Operator
+{
+    // SKELETON: to be completed.
+    class SqliteOperator
+    {
+    }
+}

@@ -1,0 +1,1 @@
+CREATE TABLE IF NOT EXISTS base_magreport1 (id INTEGER PRIMARY KEY AUTOINCREMENT, record_id INTEGER UNIQUE, title TEXT, company TEXT, dev_type TEXT, dev_name TEXT, instrument TEXT, part TEXT, capture_time TEXT, distance TEXT, env_temperature TEXT, rh TEXT, fault_description TEXT, fault_handling TEXT, operator TEXT, reporter TEXT, report_time TEXT);
