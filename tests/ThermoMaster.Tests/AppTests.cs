@@ -92,7 +92,8 @@ namespace ThermoMaster.Tests
                 Assert.True(home.Visible && list.Visible && !graph.Visible && !setting.Visible);
                 // The logo is the maker's own rank's alone.
                 Assert.True(Field<PictureBox>(main, "pictureBoxLogo").Visible);
-                main.Close();
+                // Closing FormMain closes the record store, so the next one comes after a Hide.
+                main.Hide();
 
                 Global.gOEMRank = OEMRank.OEM_H;
                 main = new FormMain();
@@ -121,7 +122,7 @@ namespace ThermoMaster.Tests
                     Assert.False(Field<Panel>(home, "panelTree").Visible);
                     Assert.True(Field<Panel>(home, "panelRecordDetail").Visible);
                     Assert.True(Field<FormDataList>(home, "mFormDataList").Visible);
-                    main.Close();
+                    main.Hide();
 
                     // Panel style 2 (Graph): the graph alone, without the detail pane.
                     Global.gPanelStyle = 2;
