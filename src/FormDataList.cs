@@ -46,7 +46,7 @@ namespace ThermoMaster
                 if (column.Index == 0)
                 {
                     column.DefaultCellStyle.Format = "yyyy-MM-dd HH:mm:ss";
-                    column.MinimumWidth = 140;
+                    column.MinimumWidth = column.Width = 140;
                 }
                 else
                 {
