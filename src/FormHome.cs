@@ -498,7 +498,7 @@ namespace ThermoMaster
                 Global.gRecordDb.commit(transAction);
 
                 // The tree node is removed only after a successful commit.
-                treeViewDevice.Nodes.Remove(node);
+                node.Remove();
                 updateDataSet(false);
                 mFormDataList.roiSelChanged();
                 mFormGraph.roiSelChanged();

@@ -29,10 +29,9 @@ namespace ThermoMaster.Tests
             return m != null ? m.Invoke(o, args) : o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
         }
 
-        // The tree as "Cam[Preset[Roi,Roi]]", reloaded from the store as Refresh does.
+        // The tree as shown, "Cam[Preset[Roi,Roi]]".
         static string tree(FormHome home)
         {
-            member(home, "menuRefresh_Click", null, EventArgs.Empty);
             Func<TreeNodeCollection, string> text = null;
             text = nodes => string.Join(",", nodes.Cast<TreeNode>().Select(n => n.Text + (n.Level < 2 ? "[" + text(n.Nodes) + "]" : "")));
             return text(((TreeView)member(home, "treeViewDevice")).Nodes);
