@@ -67,6 +67,8 @@ namespace ThermoMaster.Tests
                     {
                         p.Kill();
                     }
+                    p.WaitForExit();
+                    Directory.Delete(root, true);
                 }
             }
         }

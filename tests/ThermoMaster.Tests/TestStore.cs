@@ -102,6 +102,7 @@ namespace ThermoMaster.Tests
         {
             mConn.Dispose();
             Global.gRecordDb.close();
+            Directory.Delete(Root, true);
         }
     }
 }
