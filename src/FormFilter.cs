@@ -126,6 +126,8 @@ namespace ThermoMaster
             {
                 // This reverses the offset from initUi, so index 0 (all) stores -1.
                 Global.gLocalPara.filterPara.alarmLevel = selectedIndex - 1;
+                // Another filter starts again on the first page, as another preset does.
+                Global.gCurrentSelect.pageIndex = 0;
             }
 
             if (mUpdateDataSetCallback != null)
@@ -148,6 +150,7 @@ namespace ThermoMaster
         private void dateTimePickerStart_ValueChanged(object sender, EventArgs e)
         {
             Global.gLocalPara.filterPara.beginTime = dateTimePickerStart.Value;
+            Global.gCurrentSelect.pageIndex = 0;
             if (mUpdateDataSetCallback != null)
             {
                 mUpdateDataSetCallback(false);
@@ -157,6 +160,7 @@ namespace ThermoMaster
         private void dateTimePickerEnd_ValueChanged(object sender, EventArgs e)
         {
             Global.gLocalPara.filterPara.endTime = dateTimePickerEnd.Value;
+            Global.gCurrentSelect.pageIndex = 0;
             if (mUpdateDataSetCallback != null)
             {
                 mUpdateDataSetCallback(false);

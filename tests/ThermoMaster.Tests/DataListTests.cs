@@ -122,6 +122,33 @@ namespace ThermoMaster.Tests
         }
 
         [Fact]
+        public void ChangedFilterStartsAgainOnTheFirstPage()
+        {
+            using (var store = new TestStore())
+            {
+                int dev = store.AddDevice("cam", "SN1");
+                int pre = store.AddPreset(dev, "p1", 1);
+                int a = store.AddRoi(dev, pre, "roiA");
+                store.Exec("BEGIN");
+                for (int i = 0; i < 503; i++)
+                {
+                    store.AddRecord(dev, pre, T0.AddMinutes(i), i % 5, "d", "ir.jpg", "vis.jpg", (a, 20000 + i));
+                }
+                store.Exec("COMMIT");
+
+                using (FormHome home = showHome())
+                {
+                    ((Button)field(field(home, "mFormDataList"), "buttonNext")).PerformClick();
+                    Assert.Equal("2/2", label(home, "labelPage"));
+                    ((Button)field(field(home, "mFormFilter"), "buttonStatusLevel2")).PerformClick();
+                    Assert.Equal(101, grid(home).Rows.Count);
+                    Assert.Equal(T0.AddMinutes(2), grid(home).Rows[0].Cells[0].Value);
+                    Assert.Equal("1/1", label(home, "labelPage"));
+                }
+            }
+        }
+
+        [Fact]
         public void ClickShowsTheRowsCaptureAndDoubleClickOpensIt()
         {
             using (var store = new TestStore())
