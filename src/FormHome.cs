@@ -72,8 +72,9 @@ namespace ThermoMaster
 
         private void openRecordDetailForm(int recordId)
         {
-            // A fresh detail form is created for every open. Only the latest one is kept for
-            // closeRecordDetailForm.
+            // A fresh detail form is created for every open, and the one open before is closed, so
+            // closeRecordDetailForm reaches every window.
+            closeRecordDetailForm();
             mFormRecordDetailSingle = new FormRecordDetail();
             mFormRecordDetailSingle.updateImage(recordId, -1);
             mFormRecordDetailSingle.StartPosition = FormStartPosition.CenterScreen;
@@ -118,13 +119,19 @@ namespace ThermoMaster
             {
                 // The tree uses OwnerDrawText, so both branches must paint the background and text
                 // themselves. Otherwise the default selection look or stale text would show.
-                g.FillRectangle(new SolidBrush(ThermoMaster.Config.FormHome.NODE_BG_COLOR), e.Bounds);
+                using (SolidBrush brush = new SolidBrush(ThermoMaster.Config.FormHome.NODE_BG_COLOR))
+                {
+                    g.FillRectangle(brush, e.Bounds);
+                }
                 TextRenderer.DrawText(g, e.Node.Text, treeViewDevice.Font, e.Bounds, this.ForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
             }
             else
             {
                 // 如果节点没有选中
-                g.FillRectangle(new SolidBrush(treeViewDevice.BackColor), e.Bounds);
+                using (SolidBrush brush = new SolidBrush(treeViewDevice.BackColor))
+                {
+                    g.FillRectangle(brush, e.Bounds);
+                }
                 TextRenderer.DrawText(g, e.Node.Text, treeViewDevice.Font, e.Bounds, this.ForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
             }
         }
@@ -490,9 +497,10 @@ namespace ThermoMaster
                         Global.gRecordDb.deleteRoiWhenRefCountIsZeroAndStatusIsNonNomal();
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
                     Global.gRecordDb.rollback(transAction);
+                    MessageBox.Show(Global.gLocalRes.GetString("failToDeleteDbData") + "(" + ex.Message + ")");
                     return;
                 }
                 Global.gRecordDb.commit(transAction);
@@ -525,9 +533,10 @@ namespace ThermoMaster
                     {
                         Global.gRecordDb.deleteDeviceAndRelated((int)node.Tag);
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
                         Global.gRecordDb.rollback(transAction);
+                        MessageBox.Show(Global.gLocalRes.GetString("failToDeleteDbData") + "(" + ex.Message + ")");
                         return;
                     }
                 }

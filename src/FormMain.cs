@@ -143,6 +143,7 @@ namespace ThermoMaster
 			FormAbout frmAbout = new FormAbout();
 			frmAbout.StartPosition = FormStartPosition.CenterParent;
 			frmAbout.ShowDialog();
+			frmAbout.Dispose();
 		}
 
 		private void FormMain_Load(object sender, System.EventArgs e)

@@ -66,10 +66,14 @@ namespace ThermoMaster
 		/// <param name="roiId"></param>
 		public void updateImage(int recordId, int roiId)
 		{
-			// Old images are cleared first, so a failed or empty lookup never leaves the previous
-			// record's pictures on screen.
+			// Old images are cleared and released first, so a failed or empty lookup never leaves
+			// the previous record's pictures on screen.
+			Image oldIr = pictureBoxIr.Image;
+			Image oldVis = pictureBoxVis.Image;
 			pictureBoxIr.Image = null;
 			pictureBoxVis.Image = null;
+			oldIr?.Dispose();
+			oldVis?.Dispose();
 
 			mCurSelectedRecordId = recordId;
 			// Zero or a negative id means no record: the text is cleared and no report can be
@@ -117,17 +121,20 @@ namespace ThermoMaster
 			{
                 if (System.IO.File.Exists(imgPathNames[0]))
                 {
-                    using (System.IO.Stream stream = System.IO.File.Open(imgPathNames[0], System.IO.FileMode.Open))
+                    // Read only, and shared with a writer; the copy no longer needs the stream.
+                    using (System.IO.Stream stream = System.IO.File.Open(imgPathNames[0], System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
+                    using (System.Drawing.Image image = System.Drawing.Image.FromStream(stream))
                     {
-                        pictureBoxIr.Image = System.Drawing.Image.FromStream(stream);
+                        pictureBoxIr.Image = new Bitmap(image);
                     }
                 }
                 // The visible image is optional; without its file the box is hidden.
                 if (System.IO.File.Exists(imgPathNames[1]))
                 {
-                    using (System.IO.Stream stream = System.IO.File.Open(imgPathNames[1], System.IO.FileMode.Open))
+                    using (System.IO.Stream stream = System.IO.File.Open(imgPathNames[1], System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
+                    using (System.Drawing.Image image = System.Drawing.Image.FromStream(stream))
                     {
-                        pictureBoxVis.Image = System.Drawing.Image.FromStream(stream);
+                        pictureBoxVis.Image = new Bitmap(image);
                     }
                     pictureBoxVis.Show();
                 }
@@ -338,6 +345,7 @@ namespace ThermoMaster
 			FormReport frmReport = new FormReport(new System.Collections.Generic.List<int> { this.mCurSelectedRecordId });
 			frmReport.StartPosition = FormStartPosition.CenterParent;
 			frmReport.ShowDialog();
+			frmReport.Dispose();
 		}
 
 		private void FormRecordDetail_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)

@@ -152,7 +152,7 @@ namespace ThermoMaster
         {
             for (int i = 0; i < dataTable.Columns.Count; i++)
             {
-                if (dataTable.Columns[i].Equals(roiName))
+                if (dataTable.Columns[i].ColumnName.Equals(roiName))
                 {
                     return i;
                 }

@@ -79,8 +79,8 @@ namespace ThermoMaster
             }
 
             CultureInfo ci = null;
-            // With no language argument, English is chosen whatever the system culture is. A value
-            // other than -1, 0 or 1 leaves ci and gLocalRes null.
+            // With no language argument, English is chosen whatever the system culture is, and so
+            // it is for a value other than -1, 0 or 1.
             switch (language)
             {
                 case -1:
@@ -110,7 +110,7 @@ namespace ThermoMaster
                                                                     typeof(ThermoMaster.Resources.ResourceEN).Assembly);
                     break;
                 default:
-                    break;
+                    goto case -1;
             }
 
             // The culture is set before any form is created so that all windows and formatting use

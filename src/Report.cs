@@ -84,6 +84,16 @@ namespace ThermoMaster
         // 生成word文档
         public void report1(bool isVisible, bool bPopupMessageBox)
         {
+            // Without its record there is no file name, template choice or data for the report.
+            if (mRecord == null)
+            {
+                if (bPopupMessageBox)
+                {
+                    MessageBox.Show(Global.gLocalRes.GetString("failToGetReportContent"), Global.gLocalRes.GetString("failToReport"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                }
+                return;
+            }
+
             string docFilePath = getDocFilePath();
 
             // Either extension counts as an existing report; without the popup flag the file is
@@ -112,13 +122,11 @@ namespace ThermoMaster
             // not change the template.
             if (string.IsNullOrEmpty(mRecord.VisFileName))
             {
-                dotPath = Util.convert2AbsPath(false, "Template", "report_template1");
-                dotPath = dotPath + languageSuffix + ".dot";
+                dotPath = Util.convert2AbsPath(false, "Template", "report_template1" + languageSuffix + ".dot");
             }
             else
             {
-                dotPath = Util.convert2AbsPath(false, "Template", "report_template1");
-                dotPath = dotPath + languageSuffix + ".dot";
+                dotPath = Util.convert2AbsPath(false, "Template", "report_template1" + languageSuffix + ".dot");
             }
 
             // The path helper returns an empty string when building the path throws, which is what
@@ -147,21 +155,32 @@ namespace ThermoMaster
             Microsoft.Office.Interop.Word.Application wordApp = new Microsoft.Office.Interop.Word.Application();
             wordApp.Visible = isVisible;
 
-            //Create a new document based on URP Dot
-            Document doc = wordApp.Documents.Add(dotPath);
-
-            // The bookmark text is filled first, then the regions and then the images.
-            fillFirstPartInfo(doc, mReportSection);
-            fillRoiInfo(doc, mRecord);
-            fillImage(doc, mRecord);
-
-            //Save the document with a different name
-            doc.SaveAs(docFilePath);
-
-            if (!isVisible)
+            Document doc = null;
+            try
             {
-                doc.Close();
-                wordApp.Quit();
+                //Create a new document based on URP Dot
+                doc = wordApp.Documents.Add(dotPath);
+
+                // The bookmark text is filled first, then the regions and then the images.
+                fillFirstPartInfo(doc, mReportSection);
+                fillRoiInfo(doc, mRecord);
+                fillImage(doc, mRecord);
+
+                //Save the document with a different name
+                doc.SaveAs(docFilePath);
+            }
+            finally
+            {
+                // A hidden Word is closed and quit also when the report fails; what a failure left
+                // unsaved is dropped.
+                if (!isVisible)
+                {
+                    if (doc != null)
+                    {
+                        doc.Close(false);
+                    }
+                    wordApp.Quit();
+                }
             }
         }
 

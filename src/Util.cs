@@ -116,10 +116,9 @@ namespace ThermoMaster
         // 计算一组点的包围框
         public static Rectangle calcBoundingRect(Point[] points)
         {
-            // A null array gives an empty rectangle, and a single point gives a zero-size
-            // rectangle at that point; an empty array leaves the starting min and max values, and
-            // their difference overflows.
-            if (null == points)
+            // A null or empty array gives an empty rectangle, and a single point gives a zero-size
+            // rectangle at that point.
+            if (null == points || 0 == points.Length)
             {
                 return new Rectangle();
             }

@@ -61,7 +61,7 @@ namespace Microsoft.Office.Interop.Word
             File.WriteAllText(path, rtf, Encoding.ASCII);
         }
 
-        public void Close() { }
+        public void Close(object SaveChanges = null) { }
 
         // 书签内容在文本中的起止位置，没有时返回 false
         internal bool findBookmark(string name, out int start, out int end)

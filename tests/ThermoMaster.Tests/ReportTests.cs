@@ -124,6 +124,16 @@ namespace ThermoMaster.Tests
         }
 
         [Fact]
+        public void GenerateForAMissingRecordReturnsWithoutADocument()
+        {
+            using (var store = new TestStore())
+            {
+                new Report(99).report1(false, false);
+                Assert.Empty(Directory.GetFiles(Path.Combine(store.Root, "Report"), "*.doc", SearchOption.AllDirectories));
+            }
+        }
+
+        [Fact]
         public void GenerateWithoutVisibleImageGivesOnePictureAndFahrenheit()
         {
             using (var store = new TestStore())
