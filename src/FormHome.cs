@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using ThermoMaster.Config;
 using static ThermoMaster.Database.DbType;
 using ThermoMaster.Entity;
+using ThermoMaster.Common;
 
 namespace ThermoMaster
 {
@@ -12,7 +13,7 @@ namespace ThermoMaster
     {
         private List<int> mTreeExpandedLevel1 = new List<int>();
         private List<int> mTreeExpandedLevel2 = new List<int>();
-        private MagDataSet mMagDateSet = new MagDataSet();
+        private MagDataSet mMagDataSet = new MagDataSet();
         private FormRecordDetail mFormRecordDetailSingle = null;
         private DataShowType mDataShowType;
         private int mCurSelectedRecordId;
@@ -49,8 +50,8 @@ namespace ThermoMaster
             mFormRecordDetail.Parent = panelRecordDetail;
             // The list and the chart are attached to the same data set, so update and updateEmpty
             // reach both views.
-            mMagDateSet.attach(mFormDataList);
-            mMagDateSet.attach(mFormGraph);
+            mMagDataSet.attach(mFormDataList);
+            mMagDataSet.attach(mFormGraph);
             
             // delay timer
             initTimer(ref mDelayTimer, 300);
@@ -145,7 +146,7 @@ namespace ThermoMaster
 
         private void updateDataSet(bool updateTreeNodes)
         {
-            mMagDateSet.update();
+            mMagDataSet.update();
 
             if (updateTreeNodes)
             {
@@ -157,7 +158,7 @@ namespace ThermoMaster
 
         private void updateEmptyDataSet()
         {
-            mMagDateSet.updateEmpty();
+            mMagDataSet.updateEmpty();
         }
 
         // 更改界面显示
@@ -219,14 +220,14 @@ namespace ThermoMaster
                 // Else
                 if (!exist && treeViewDevice.Nodes.Count > 0)
                 {
-                    TreeNode firstNode0 = treeViewDevice.Nodes[0];
-                    if (firstNode0.Nodes.Count > 0)
+                    TreeNode firstNode = treeViewDevice.Nodes[0];
+                    if (firstNode.Nodes.Count > 0)
                     {
-                        treeViewDevice.SelectedNode = firstNode0.Nodes[0];
+                        treeViewDevice.SelectedNode = firstNode.Nodes[0];
                     }
                     else
                     {
-                        treeViewDevice.SelectedNode = firstNode0;
+                        treeViewDevice.SelectedNode = firstNode;
                     }
                 }
             }
@@ -237,14 +238,14 @@ namespace ThermoMaster
             loadDataAndinitTreeView();
 
             // 根据面板样式进行UI的排布
-            if (Global.gPanelStyle == 1)
+            if (Global.gPanelStyle == (int)Const.PanelType.List)
             {
                 panelTree.Hide();
                 panelRecordDetail.Dock = DockStyle.Right;
                 panelFilter.Dock = DockStyle.Top;
                 panelContent.Dock = DockStyle.Fill;
             }
-            else if (Global.gPanelStyle == 2)
+            else if (Global.gPanelStyle == (int)Const.PanelType.Graph)
             {
                 panelTree.Hide();
                 panelRecordDetail.Hide();
