@@ -17,10 +17,10 @@ namespace ThermoMaster
             DeviceStatus = 0
         }
 
-        public FormFilter(FormHome.UpdateDataSetCallback callback1)
+        public FormFilter(FormHome.UpdateDataSetCallback callback)
         {
             InitializeComponent();    
-            mUpdateDataSetCallback = callback1;
+            mUpdateDataSetCallback = callback;
             mDashPen = new Pen(Config.FormFilter.BORDER_BRUSH);
             mDashPen.DashStyle = System.Drawing.Drawing2D.DashStyle.DashDot;
 
@@ -52,9 +52,9 @@ namespace ThermoMaster
                 // Stored alarm level is offset by one to get the button index: -1 (all) gives 0, 0
                 // (normal) gives 1, 4 gives 5. Anything outside -1..4 throws here, is swallowed,
                 // and leaves no button highlighted and no entry recorded.
-                int index1 = Global.gLocalPara.filterPara.alarmLevel+1;
-                mMap[FilterTitle.DeviceStatus][index1].BackColor = Config.FormFilter.BUTTON_SELECTED_COLOR;
-                mSelectedMap[FilterTitle.DeviceStatus] = index1;
+                int index = Global.gLocalPara.filterPara.alarmLevel+1;
+                mMap[FilterTitle.DeviceStatus][index].BackColor = Config.FormFilter.BUTTON_SELECTED_COLOR;
+                mSelectedMap[FilterTitle.DeviceStatus] = index;
             }
             catch (Exception)
             {
@@ -76,7 +76,7 @@ namespace ThermoMaster
             // gives a step of 40 and the line at y = 45.
             int step = (this.Height - 5 - 5) / count;
             int pos = 5;
-            for (int i1 = count - 1; i1 != 0; i1--)
+            for (int i = count - 1; i != 0; i--)
             {
                 pos += step;
                 graphic.DrawLine(mDashPen, 5, pos, this.Width - 5, pos);
@@ -108,21 +108,21 @@ namespace ThermoMaster
                 mSelectedMap[selectedTitle] = selectedIndex;
             }
 
-            foreach (Button item1 in mMap[selectedTitle])
+            foreach (Button button in mMap[selectedTitle])
             {
                 // Tag is typed object, so this is a reference comparison. It matches only the
                 // clicked button's own Tag.
-                if (item1.Tag == bt.Tag)
+                if (button.Tag == bt.Tag)
                 {
-                    item1.BackColor = Config.FormFilter.BUTTON_SELECTED_COLOR;
+                    button.BackColor = Config.FormFilter.BUTTON_SELECTED_COLOR;
                 }
                 else
                 {
-                    item1.BackColor = System.Drawing.Color.Transparent;
+                    button.BackColor = System.Drawing.Color.Transparent;
                 }
             }
 
-            if ((int)selectedTitle == 0)
+            if (selectedTitle == FilterTitle.DeviceStatus)
             {
                 // This reverses the offset from initUi, so index 0 (all) stores -1.
                 Global.gLocalPara.filterPara.alarmLevel = selectedIndex - 1;
