@@ -210,26 +210,26 @@ namespace ThermoMaster
 				temp += Global.gLocalRes.GetString("emissivity");
 				temp += ": ";
 				// Emissivity is stored in hundredths: 95 shows as 0.95.
-				temp += ((double)(roi.Emissivity * 0.01)).ToString("0.00");
+				temp += (roi.Emissivity * 0.01).ToString("0.00");
 				temp += "\r\n";
 
 				//最大
 				temp += Global.gLocalRes.GetString("maxTemp");
 				temp += ": ";
 				// The converted value is divided by 1000, so 25300 shows as 25.3.
-				temp += ((double)Global.getConvertedTemp(v.MaxFixedTemp) * 0.001).ToString("0.0");
+				temp += (Global.getConvertedTemp(v.MaxFixedTemp) * 0.001).ToString("0.0");
 				temp += "\r\n";
 
 				//最小
 				temp += Global.gLocalRes.GetString("minTemp");
 				temp += ": ";
-				temp += ((double)Global.getConvertedTemp(v.MinFixedTemp) * 0.001).ToString("0.0");
+				temp += (Global.getConvertedTemp(v.MinFixedTemp) * 0.001).ToString("0.0");
 				temp += "\r\n";
 
 				//平均
 				temp += Global.gLocalRes.GetString("aveTemp");
 				temp += ": ";
-				temp += ((double)Global.getConvertedTemp(v.AveFixedTemp) * 0.001).ToString("0.0");
+				temp += (Global.getConvertedTemp(v.AveFixedTemp) * 0.001).ToString("0.0");
 				temp += "\r\n";
 
 				//报警温度范围
@@ -243,9 +243,9 @@ namespace ThermoMaster
 					{
 						temp += Global.gLocalRes.GetString("alarmRange" + (i++).ToString());
 						temp += ": ";
-						temp += ((double)Global.getConvertedTemp(Int32.Parse(alarmTemp[0])) * 0.001).ToString("0.0");
+						temp += (Global.getConvertedTemp(Int32.Parse(alarmTemp[0])) * 0.001).ToString("0.0");
 						temp += " - ";
-						temp += ((double)Global.getConvertedTemp(Int32.Parse(alarmTemp[1])) * 0.001).ToString("0.0");
+						temp += (Global.getConvertedTemp(Int32.Parse(alarmTemp[1])) * 0.001).ToString("0.0");
 						temp += "\r\n";
 					}
 				}
@@ -253,7 +253,7 @@ namespace ThermoMaster
 				//报警类型
 				temp += Global.gLocalRes.GetString("alarmType");
 				temp += ": ";
-				temp += convertAlarmType(Convert.ToInt32(roi.AlarmType));
+				temp += convertAlarmType(roi.AlarmType);
 				temp += "\r\n";
 
 				//报警级别

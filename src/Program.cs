@@ -50,22 +50,22 @@ namespace ThermoMaster
                         Global.gOEMRank = (OEMRank)(System.Convert.ToInt32(arg[0]));//兼容老的版本
                         // The database path is taken relative to the parent folder and converted
                         // to backslashes, matching the default path above.
-                        databaseFilePath = ("..\\" + System.Convert.ToString(arg[1])).Replace('/', '\\');
+                        databaseFilePath = ("..\\" + arg[1]).Replace('/', '\\');
                         break;
                     case 3:
                         Global.gOEMRank = (OEMRank)(Convert.ToInt32(arg[0]));
-                        databaseFilePath = ("..\\" + System.Convert.ToString(arg[1])).Replace('/', '\\');
+                        databaseFilePath = ("..\\" + arg[1]).Replace('/', '\\');
                         Global.gPanelStyle = Convert.ToInt32(arg[2]);
                         break;
                     case 4:
                         Global.gOEMRank = (OEMRank)(Convert.ToInt32(arg[0]));
-                        databaseFilePath = ("..\\" + System.Convert.ToString(arg[1])).Replace('/', '\\');
+                        databaseFilePath = ("..\\" + arg[1]).Replace('/', '\\');
                         Global.gPanelStyle = Convert.ToInt32(arg[2]);
                         Global.gInitialSelDeviceId = Convert.ToInt32(arg[3]);
                         break;
                     case 5:
                         Global.gOEMRank = (OEMRank)(Convert.ToInt32(arg[0]));
-                        databaseFilePath = ("..\\" + System.Convert.ToString(arg[1])).Replace('/', '\\');
+                        databaseFilePath = ("..\\" + arg[1]).Replace('/', '\\');
                         Global.gPanelStyle = Convert.ToInt32(arg[2]);
                         Global.gInitialSelDeviceId = Convert.ToInt32(arg[3]);
                         language = Convert.ToInt32(arg[4]);

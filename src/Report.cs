@@ -34,7 +34,7 @@ namespace ThermoMaster
                 mPreset = Global.gRecordDb.queryPreset(mRecord.PresetId);
             }
 
-            mReportSection = Global.gReportDb.queryReport1Content(recordId); ;
+            mReportSection = Global.gReportDb.queryReport1Content(recordId);
         }
 
         // 返回报告文档的类型

@@ -49,9 +49,9 @@ namespace ThermoMaster
                     text += "\r";
                 }
                 text += Global.gLocalRes.GetString("name") + ": " + roi.Name;
-                text += "    " + Global.gLocalRes.GetString("maxTemp") + ": " + ((double)Global.getConvertedTemp(v.MaxFixedTemp) * 0.001).ToString("0.0");
-                text += "    " + Global.gLocalRes.GetString("minTemp") + ": " + ((double)Global.getConvertedTemp(v.MinFixedTemp) * 0.001).ToString("0.0");
-                text += "    " + Global.gLocalRes.GetString("aveTemp") + ": " + ((double)Global.getConvertedTemp(v.AveFixedTemp) * 0.001).ToString("0.0");
+                text += "    " + Global.gLocalRes.GetString("maxTemp") + ": " + (Global.getConvertedTemp(v.MaxFixedTemp) * 0.001).ToString("0.0");
+                text += "    " + Global.gLocalRes.GetString("minTemp") + ": " + (Global.getConvertedTemp(v.MinFixedTemp) * 0.001).ToString("0.0");
+                text += "    " + Global.gLocalRes.GetString("aveTemp") + ": " + (Global.getConvertedTemp(v.AveFixedTemp) * 0.001).ToString("0.0");
                 text += "    " + Global.gLocalRes.GetString("alarmLevel") + ": " + convertAlarmRank(v.AlarmLevel);
             }
 
