@@ -60,9 +60,9 @@ namespace ThermoMaster
 
         private void FormAbout_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // Character 27 is Escape. KeyPreview lets the form see it before the focused control
+            // Escape closes the window. KeyPreview lets the form see it before the focused control
             // does.
-            if (e.KeyChar == 27) { this.Close(); }
+            if (e.KeyChar == (char)Keys.Escape) { this.Close(); }
         }
 
         private void linkLabelCompany_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)

@@ -350,9 +350,9 @@ namespace ThermoMaster
 
 		private void FormRecordDetail_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			// 27 is the Escape character; KeyPreview lets the form see it before child controls
+			// Escape closes the window; KeyPreview lets the form see it before child controls
 			// do.
-			if (e.KeyChar == 27)
+			if (e.KeyChar == (char)Keys.Escape)
 			{
 				Close();
 				return;

@@ -422,9 +422,9 @@ namespace ThermoMaster
 
         private void FormReport_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // Escape (0x1B) closes the window. KeyPreview lets the form see it even while a text
+            // Escape closes the window. KeyPreview lets the form see it even while a text
             // box has focus.
-            if (e.KeyChar == '\x001b')
+            if (e.KeyChar == (char)Keys.Escape)
             {
                 this.Close();
             }
