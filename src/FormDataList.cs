@@ -11,8 +11,8 @@ namespace ThermoMaster
     /// </summary>
     public partial class FormDataList : UserControl, IDataSetObserver
     {
-        // MagDataSet reads 500 records a page.
-        private const int PAGE_SIZE = 500;
+        // MagDataSet reads this many records a page.
+        internal const int PAGE_SIZE = 500;
         private static readonly Color ROI_SELECTED_COLOR = SystemColors.GradientActiveCaption;
 
         private FormHome.UpdateImageCallback mUpdateImageCallback;

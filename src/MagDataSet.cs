@@ -54,7 +54,7 @@ namespace ThermoMaster
             // the table and observers exactly as they were.
             List<DbRecord> records = Global.gRecordDb.queryRecords(currentSelect.DeviceId, currentSelect.PresetId,
                                                                    config.filterPara, false,
-                                                                   currentSelect.pageIndex * 500, 500);
+                                                                   currentSelect.pageIndex * FormDataList.PAGE_SIZE, FormDataList.PAGE_SIZE);
             if (records == null)
             {
                 return;
